@@ -24,10 +24,8 @@ public class finish : MonoBehaviour
     IEnumerator Finish()
     {
         anim.Play("end");
-        // Stored as floats, but Player reads ints with GetInt, so these keys do not give the
-        // position it reads.
-        PlayerPrefs.SetFloat("playerX",0);
-        PlayerPrefs.SetFloat("playerY",0);
+        PlayerPrefs.SetInt("playerX",0);
+        PlayerPrefs.SetInt("playerY",0);
         // Wait is timed to the "end" animation before returning to scene 0.
         yield return new WaitForSeconds(2.1f);
         SceneManager.LoadScene(0);

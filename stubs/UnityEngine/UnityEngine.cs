@@ -205,10 +205,8 @@ public static class Input
 public static class PlayerPrefs
 {
     static readonly Dictionary<string, int> ints = [];
-    static readonly Dictionary<string, float> floats = [];
     public static int GetInt(string key) => ints.GetValueOrDefault(key);
     public static void SetInt(string key, int value) => ints[key] = value;
-    public static void SetFloat(string key, float value) => floats[key] = value;
 }
 
 public static class Application
