@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: only what src/ calls, with no rendering and no physics simulation.
+// Stand-in for the Unity engine: what src/ calls and the host needs; no rendering, no physics simulation.
 using System.Collections;
 using System.Reflection;
 using UnityEngine.SceneManagement;
