@@ -25,8 +25,8 @@ public class RocketBoost : MonoBehaviour
         transform.position = Camera.main.ScreenToWorldPoint(Input.mousePosition);
         transform.position = new Vector3(transform.position.x, transform.position.y, 0);
 
-        // One boost per landing: Player re-arms isGrounded only on landing on a jump surface.
-        if(Input.GetMouseButtonDown(0) && isGrounded)
+        // One boost per landing, not while paused: Player re-arms isGrounded only on landing on a jump surface.
+        if(Input.GetMouseButtonDown(0) && isGrounded && Time.deltaTime > 0)
         {
             rb.AddForce(transform.up * force, ForceMode2D.Impulse);
            

@@ -71,6 +71,11 @@ public class GameTests
         Input.mousePosition = new(800, 250);
         Load(1);
         Touch(ground, new(0, -1));
+        Tap(KeyCode.Escape);
+        Input.Click();
+        Frame();
+        menu.play();
+        Assert.True(rocket.isGrounded);
         Assert.Equal(new Vector3(0, -2), rocket.transform.position);
         for (var click = 0; click < 2; click++)
         {
