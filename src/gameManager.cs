@@ -22,7 +22,7 @@ public class gameManager : MonoBehaviour
     public void arrow(float setFloat, float maxFloat)
     {
         
-        onJumpUI.gameObject.SetActive(true);
+        onJumpUI.SetActive(true);
         float result = setFloat / maxFloat;
         jumpPlusArrow.fillAmount = result;
         // The light scales with the same 0 to 1 fraction as the fill.
@@ -35,6 +35,6 @@ public class gameManager : MonoBehaviour
     public void arrowReset()
     {
         jumpPlusArrow.fillAmount = 0f;
-        onJumpUI.gameObject.SetActive(false);
+        onJumpUI.SetActive(false);
     }
 }

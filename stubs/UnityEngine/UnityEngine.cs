@@ -66,7 +66,6 @@ public class GameObject : Object
     public bool activeSelf = true;
     public readonly List<Component> components = [];
     public readonly Transform transform;
-    public GameObject gameObject => this;
 
     public GameObject(string name)
     {
