@@ -16,14 +16,14 @@ public class gameManager : MonoBehaviour
     }
 
     /// <summary>
-    /// maxFloat of zero gives NaN or infinity; callers pass max minus min force, so these must
+    /// maxCharge of zero gives NaN or infinity; callers pass max minus min force, so these must
     /// differ.
     /// </summary>
-    public void arrow(float setFloat, float maxFloat)
+    public void arrow(float charge, float maxCharge)
     {
         
         onJumpUI.SetActive(true);
-        float result = setFloat / maxFloat;
+        float result = charge / maxCharge;
         jumpPlusArrow.fillAmount = result;
         // The light scales with the same 0 to 1 fraction as the fill.
         bgLight.localScale = new Vector2(result,result);
