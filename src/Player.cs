@@ -93,7 +93,7 @@ public class Player : MonoBehaviour
         Physics2D.queriesStartInColliders = false;
         // The ray follows the character's tilt, so a steep tilt can miss the ground below.
         RaycastHit2D hit = Physics2D.Raycast(transform.position, -transform.up * 2, 1.5f);
-        if(hit.collider != null &&  hit.collider.TryGetComponent (out jumpPoverxnost ss))
+        if(hit.collider != null &&  hit.collider.TryGetComponent (out jumpPoverxnost _))
         {
 
             return true;
