@@ -131,7 +131,7 @@ public class Player : MonoBehaviour
         RaycastHit2D hit = Physics2D.Raycast(transform.position, Vector2.down * 100);
         if (hit.collider != null)
         {
-            safePos = hit.point + Vector2.up * 1;
+            safePos = hit.point + Vector2.up;
         }
         return safePos;
     }
